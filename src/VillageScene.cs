@@ -84,6 +84,7 @@ public class VillageScene : MonoBehaviour
         uiControlManager = Singleton<UIControlManager>.Instance;
         tutorialManager = Singleton<TutorialManager>.Instance;
 
+        cameraComponent = mainCamera.GetComponent<CameraSetting>();
         gameSceneComponent = gameScene.GetComponent<GameScene>();
         villageUIComponent = villageUI.GetComponent<VillageUI>();
         statuePlayerComponet = statuePlayer.GetComponent<Player>();

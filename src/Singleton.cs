@@ -1,0 +1,17 @@
+public class Singleton<T> where T : class, new()
+{
+    static T instance = null;
+
+    // Made on first use.
+    public static T Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new T();
+            }
+            return instance;
+        }
+    }
+}

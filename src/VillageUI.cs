@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class VillageUI : MonoBehaviour
+{
+    public GameObject stageSelectButton;
+
+    public void settingStageSelectButton()
+    {
+        stageSelectButton.SetActive(true);
+    }
+}
