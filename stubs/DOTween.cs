@@ -26,8 +26,7 @@ namespace DG.Tweening
 
         internal Tween()
         {
-            TweenRunner runner = Object.FindObjectsOfType<TweenRunner>().FirstOrDefault() ?? new GameObject("DOTween").AddComponent<TweenRunner>();
-            runner.tweens.Add(this);
+            TweenRunner.runner.tweens.Add(this);
         }
 
         public Tween SetRelative() { relative = true; return this; }
@@ -114,7 +113,7 @@ namespace DG.Tweening
 
         public Sequence Append(Tween tween)
         {
-            Object.FindObjectsOfType<TweenRunner>()[0].tweens.Remove(tween);
+            TweenRunner.runner.tweens.Remove(tween);
             tweens.Add(tween);
             duration += tween.duration;
             return this;
@@ -171,6 +170,9 @@ namespace DG.Tweening
     class TweenRunner : MonoBehaviour
     {
         internal List<Tween> tweens = new List<Tween>();
+
+        // The runner of the loaded scene, made with the scene's first tween.
+        internal static TweenRunner runner => FindObjectsOfType<TweenRunner>().FirstOrDefault() ?? new GameObject("DOTween").AddComponent<TweenRunner>();
 
         void Update()
         {
