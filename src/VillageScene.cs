@@ -18,7 +18,7 @@ public class VillageScene : MonoBehaviour
     VillageUI villageUIComponent;                       //villageUI의 VillageUI Component 부분
 
     public GameObject statuePlayer;
-    Player statuePlayerComponet;
+    Player statuePlayerComponent;
 
     public GameObject startTitle;
     public GameObject endingCredit;
@@ -87,7 +87,7 @@ public class VillageScene : MonoBehaviour
         cameraComponent = mainCamera.GetComponent<CameraSetting>();
         gameSceneComponent = gameScene.GetComponent<GameScene>();
         villageUIComponent = villageUI.GetComponent<VillageUI>();
-        statuePlayerComponet = statuePlayer.GetComponent<Player>();
+        statuePlayerComponent = statuePlayer.GetComponent<Player>();
         portalAnimationComponent = portalAnimation.GetComponent<PortalChangeAnimation>();
 
         backgroundVillageComponent = backgroundVillage.GetComponent<GameBackground>();
@@ -254,7 +254,7 @@ public class VillageScene : MonoBehaviour
             int weaponIndex = dataManager.clearWeapon.imageIndex;
             int horseIndex = dataManager.clearHorse.imageIndex;
 
-            statuePlayerComponet.settingImage((int)helmetIndex, (int)armorIndex, (int)weaponIndex, (int)horseIndex, false);
+            statuePlayerComponent.settingImage((int)helmetIndex, (int)armorIndex, (int)weaponIndex, (int)horseIndex, false);
         }
     }
 
@@ -304,7 +304,7 @@ public class VillageScene : MonoBehaviour
                     Input.ResetInputAxes();
                     playerObject.GetComponent<Player>().stop();
 
-                    StartCoroutine(openPartalAction());                                             //연출
+                    StartCoroutine(openPortalAction());                                             //연출
                     openState = false;
 
                     stageOpenAction = true;
@@ -312,7 +312,7 @@ public class VillageScene : MonoBehaviour
             }
             else
             {
-                StartCoroutine(openPartalAction());
+                StartCoroutine(openPortalAction());
                 openState = false;
 
                 stageOpenAction = true;
@@ -320,7 +320,7 @@ public class VillageScene : MonoBehaviour
         }
     }
 
-    IEnumerator openPartalAction()
+    IEnumerator openPortalAction()
     {
         tutorialManager.onDungeonOpenStart();
 
