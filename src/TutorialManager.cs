@@ -9,7 +9,7 @@ public class TutorialManager
 
     public void onDungeon()
     {
-        if ((bool)Singleton<DataManager>.Instance.tutorialVillage == false)
+        if (Singleton<DataManager>.Instance.tutorialVillage == false)
         {
             tutorialText = "Touch the portal to enter the dungeon";
         }

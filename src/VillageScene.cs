@@ -109,7 +109,7 @@ public class VillageScene : MonoBehaviour
 
         // clearStage 7 or more means the crack stage is cleared, which turns on the stage select
         // button.
-        if ((int)Singleton<DataManager>.Instance.clearStage >= 7)         //크랙던전 깨면
+        if (Singleton<DataManager>.Instance.clearStage >= 7)         //크랙던전 깨면
         {
             villageUIComponent.settingStageSelectButton();                          //스테이지이동 버튼 활성화
         }
@@ -121,9 +121,9 @@ public class VillageScene : MonoBehaviour
         // portal gets the unlock effect.
         initStartSizeObjects();
 
-        Singleton<MopubCommunicator>.Instance.startLoadAd((bool)Singleton<DataManager>.Instance.noAds);
+        Singleton<MopubCommunicator>.Instance.startLoadAd(Singleton<DataManager>.Instance.noAds);
 
-        if ((bool)Singleton<DataManager>.Instance.noAds == true)
+        if (Singleton<DataManager>.Instance.noAds == true)
         {
             StartCoroutine(gameUIUP());
         }
@@ -164,7 +164,7 @@ public class VillageScene : MonoBehaviour
         // Past x 82 the village background fades out and the crack background fades in;
         // backgroundChangeState keeps each fade from restarting every frame while the player stays
         // on one side.
-        if ((int)Singleton<DataManager>.Instance.clearStage >= 6)
+        if (Singleton<DataManager>.Instance.clearStage >= 6)
         {
             if (playerObject.transform.position.x > 82.0f && backgroundChangeState == false)
             {
@@ -195,7 +195,7 @@ public class VillageScene : MonoBehaviour
             // Portal i stays locked while i exceeds clearStage, so with clearStage 2 portals 0..2
             // are reachable and portals 3 onward show offSprite with their collider off so touches
             // cannot hit them.
-            if (i > (int)dataManager.clearStage)
+            if (i > dataManager.clearStage)
             {
                 listPortals[i].GetComponent<SpriteRenderer>().sprite = listImages[i].offSprite;
                 listPortals[i].GetComponent<BoxCollider2D>().enabled = false;
@@ -210,7 +210,7 @@ public class VillageScene : MonoBehaviour
                 // A cleared portal whose unlock effect has not played yet becomes the open target
                 // and stays dark until Update runs openPortalCheck; if several qualify, the last
                 // one in the loop wins.
-                if ((i + 1) > (int)dataManager.clearActionStage)
+                if ((i + 1) > dataManager.clearActionStage)
                 {
                     openTargetPortal = listPortals[i].GetComponent<SpriteRenderer>();
                     openState = true;
@@ -247,25 +247,25 @@ public class VillageScene : MonoBehaviour
         DataManager dataManager = Singleton<DataManager>.Instance;
         // The statue keeps its default look until a clear outfit with helmet objectIndex above 0
         // has been recorded.
-        if ((int)dataManager.clearHelmet.objectIndex > 0)
+        if (dataManager.clearHelmet.objectIndex > 0)
         {
             int helmetIndex = dataManager.clearHelmet.imageIndex;
             int armorIndex = dataManager.clearArmor.imageIndex;
             int weaponIndex = dataManager.clearWeapon.imageIndex;
             int horseIndex = dataManager.clearHorse.imageIndex;
 
-            statuePlayerComponent.settingImage((int)helmetIndex, (int)armorIndex, (int)weaponIndex, (int)horseIndex, false);
+            statuePlayerComponent.settingImage(helmetIndex, armorIndex, weaponIndex, horseIndex, false);
         }
     }
 
     void initStartSizeObjects()
     {
         DataManager dataManager = Singleton<DataManager>.Instance;
-        if ((int)dataManager.villageStartSize == 1)
+        if (dataManager.villageStartSize == 1)
         {
             startTitle.SetActive(true);
         }
-        else if ((int)dataManager.villageStartSize == 2)
+        else if (dataManager.villageStartSize == 2)
         {
             startTitle.SetActive(true);
             endingCredit.GetComponent<EndingCreditControl>().startAction();
