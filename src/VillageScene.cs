@@ -249,12 +249,7 @@ public class VillageScene : MonoBehaviour
         // has been recorded.
         if (dataManager.clearHelmet.objectIndex > 0)
         {
-            int helmetIndex = dataManager.clearHelmet.imageIndex;
-            int armorIndex = dataManager.clearArmor.imageIndex;
-            int weaponIndex = dataManager.clearWeapon.imageIndex;
-            int horseIndex = dataManager.clearHorse.imageIndex;
-
-            statuePlayerComponent.settingImage(helmetIndex, armorIndex, weaponIndex, horseIndex, false);
+            statuePlayerComponent.settingImage(dataManager.clearHelmet.imageIndex, dataManager.clearArmor.imageIndex, dataManager.clearWeapon.imageIndex, dataManager.clearHorse.imageIndex, false);
         }
     }
 
@@ -285,7 +280,7 @@ public class VillageScene : MonoBehaviour
 
         // The last portal plays the crack effect at once; openState is cleared in the same frame
         // so the coroutine is started only once.
-        if (listPortals[listPortals.Count - 1].gameObject == openTargetPortal.gameObject)           //마지막이면
+        if (listPortals[listPortals.Count - 1] == openTargetPortal.gameObject)           //마지막이면
         {
             StartCoroutine(openLastPortalAction());
             openState = false;
@@ -297,7 +292,7 @@ public class VillageScene : MonoBehaviour
             // The first portal waits until the player walks past x 37 before its effect starts, so
             // the player is near enough to see it; until then openState stays true and this check
             // repeats every frame.
-            if (listPortals[0].gameObject == openTargetPortal.gameObject)                           //첫번째 포탈이면
+            if (listPortals[0] == openTargetPortal.gameObject)                           //첫번째 포탈이면
             {
                 if (playerObject.transform.position.x > 37.0f)                                      //이미 늦음
                 {
@@ -441,9 +436,8 @@ public class VillageScene : MonoBehaviour
         Vector3 cameraPos = mainCamera.transform.position;
 
         Transform cameraTransform = mainCamera.transform;
-        Vector3 cameraTargetPosition = new Vector3(openTargetPosition.x, cameraPos.y, cameraPos.z);
 
-        cameraTransform.DOMove(cameraTargetPosition, 0.5f);
+        cameraTransform.DOMove(new Vector3(openTargetPosition.x, cameraPos.y, cameraPos.z), 0.5f);
         backgroundVillageComponent.allSpritesFade(0.0f, 0.5f);
         backgroundCrackComponent.allSpritesFade(1, 0.5f);
 
@@ -587,21 +581,21 @@ public class VillageScene : MonoBehaviour
 
     void onStageStart(int index)
     {
-        string str = string.Empty;
+        string question;
 
         // Indexes 1 to 6 are normal stages and 7 or more is the crack stage, the same threshold
         // used for the stage select button.
         if (index < 7)
         {
-            str = "Do you go to Stage" + index + "?";
+            question = "Do you go to Stage" + index + "?";
         }
         else
         {
-            str = "Do you go to Crack stage?";
+            question = "Do you go to Crack stage?";
         }
 
         touchEvent.setEnabled(false);
-        uiControlManager.onPopupYesNo(str, () =>
+        uiControlManager.onPopupYesNo(question, () =>
         {
             Singleton<DataManager>.Instance.tutorialVillage = true;
             Singleton<DataManager>.Instance.saveData();

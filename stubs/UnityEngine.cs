@@ -23,7 +23,6 @@ namespace UnityEngine
 
         public Transform transform;
         public bool activeSelf { get; private set; } = true;
-        public GameObject gameObject => this;
 
         public GameObject(string name)
         {
