@@ -117,8 +117,6 @@ public class VillageScene : MonoBehaviour
         initFlags();
         initPortals();
         initStatue();
-        // Runs after initPortals so a title or ending credit shown here does not change which
-        // portal gets the unlock effect.
         initStartSizeObjects();
 
         Singleton<MopubCommunicator>.Instance.startLoadAd(Singleton<DataManager>.Instance.noAds);
